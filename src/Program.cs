@@ -16,11 +16,11 @@ namespace wsconfig
                 string localIP;
                 using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.IP))
                 {
-                    socket.Connect("8.8.8.8", 65530);
+                    socket.Connect(System.Environment.GetEnvironmentVariable("WSCONFIG_ROUTE_HOST") ?? "8.8.8.8", 65530);
                     IPEndPoint endPoint = socket.LocalEndPoint as IPEndPoint;
                     localIP = endPoint.Address.ToString();
                 }
-                string publicIP = new WebClient().DownloadString("https://api.ipify.org");
+                string publicIP = new WebClient().DownloadString(System.Environment.GetEnvironmentVariable("WSCONFIG_IP_URL") ?? "https://api.ipify.org");
 
                 // Get host name
                 string hostName = System.Environment.MachineName;
@@ -35,7 +35,7 @@ namespace wsconfig
                 string macAddr =
                 (
                     from nic in NetworkInterface.GetAllNetworkInterfaces()
-                    where nic.OperationalStatus == OperationalStatus.Up
+                    where nic.OperationalStatus == OperationalStatus.Up && nic.NetworkInterfaceType != NetworkInterfaceType.Loopback
                     select nic.GetPhysicalAddress().ToString()
                 ).FirstOrDefault();
 
